@@ -43,7 +43,7 @@ public static class Scenes
         return go;
     }
 
-    static void Camera(params Type[] components)
+    static void CameraAndEventSystem(params Type[] components)
     {
         Make("Main Camera", null, components.Prepend(typeof(Camera)).ToArray()).tag = "MainCamera";
         Make("EventSystem", null);
@@ -51,7 +51,7 @@ public static class Scenes
 
     static void Splash()
     {
-        Camera();
+        CameraAndEventSystem();
         AudioManager_AudioController audio = Make("AudioManager", null, typeof(AudioSource), typeof(AudioManager_AudioController)).GetComponent<AudioManager_AudioController>();
         audio.MusicPurpleGroup = new AudioMixerGroup("MusicPurple");
         audio.MusicGreenGroup = new AudioMixerGroup("MusicGreen");
@@ -63,7 +63,7 @@ public static class Scenes
 
     static void Menu()
     {
-        Camera(typeof(BWEffect), typeof(FadeOverTime));
+        CameraAndEventSystem(typeof(BWEffect), typeof(FadeOverTime));
         FadeOverTime fade = GameObject.Find("Main Camera").GetComponent<FadeOverTime>();
         fade.effect = fade.GetComponent<BWEffect>();
         fade.effectDuration = 2;
@@ -110,7 +110,7 @@ public static class Scenes
 
     static void Level(string level)
     {
-        Camera();
+        CameraAndEventSystem();
         Make("GameManager", null, typeof(GameManager_AchievementController), typeof(GameManager_LevelController), typeof(GameManager_DirectionConstants),
             typeof(GameManager_TeleportSelect), typeof(GameManager_UISelection), typeof(AudioSource));
         GameObject player = Make("Player", null, typeof(PlayerCharacter_IsometricMove), typeof(AudioSource), typeof(BoxCollider2D), typeof(Rigidbody2D));

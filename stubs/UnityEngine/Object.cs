@@ -33,19 +33,15 @@ namespace UnityEngine
 
         public override string ToString() => name;
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject source = original as GameObject;
-            GameObject copy = source.Clone(null);
-            EngineLoop.Awaken(copy);
-            return copy as T;
-        }
+        public static T Instantiate<T>(T original) where T : Object =>
+            Instantiate(original, (original as GameObject).transform.position, (original as GameObject).transform.rotation);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = Instantiate(original) as GameObject;
+            GameObject copy = (original as GameObject).Clone(null);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
+            EngineLoop.Awaken(copy);
             return copy as T;
         }
 
