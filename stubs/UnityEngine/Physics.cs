@@ -58,7 +58,7 @@ namespace UnityEngine
     {
         internal static readonly List<(BoxCollider2D, BoxCollider2D)> contacts = new List<(BoxCollider2D, BoxCollider2D)>();
 
-        static List<BoxCollider2D> Colliders() => EngineLoop.Live().SelectMany(go => go.components.OfType<BoxCollider2D>()).ToList();
+        static List<BoxCollider2D> Colliders() => EngineLoop.Live().SelectMany(go => go.GetComponents<BoxCollider2D>()).ToList();
 
         // With a zero distance: the active collider containing the point, on a layer in the mask.
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
