@@ -50,9 +50,10 @@ public static class Host
             return;
         }
         bool active = command == "click" || command == "press";
-        GameObject target = Find(words[1], active);
+        string name = command == "show" ? string.Join(" ", words.Skip(1)) : words[1];
+        GameObject target = Find(name, active);
         if (target == null)
-            Console.WriteLine("no " + (active ? "active " : "") + "object " + words[1]);
+            Console.WriteLine("no " + (active ? "active " : "") + "object " + name);
         else if (command == "click")
         {
             EngineLoop.PressMouse(target.transform.position);
@@ -66,11 +67,16 @@ public static class Host
             Show(target);
     }
 
-    // The first object named NAME, else the first whose name starts with it.
-    static GameObject Find(string name, bool activeOnly)
+    // The first object named NAME, else the first whose name starts with it; a path such as
+    // red_1/Stars/Slot2 then goes down through children of those names.
+    static GameObject Find(string path, bool activeOnly)
     {
+        string[] steps = path.Split('/');
         GameObject[] candidates = EngineLoop.Objects.Where(go => go.activeInHierarchy || !activeOnly).ToArray();
-        return candidates.FirstOrDefault(go => go.name == name) ?? candidates.FirstOrDefault(go => go.name.StartsWith(name));
+        GameObject found = candidates.FirstOrDefault(go => go.name == steps[0]) ?? candidates.FirstOrDefault(go => go.name.StartsWith(steps[0]));
+        foreach (string step in steps.Skip(1))
+            found = found == null ? null : candidates.FirstOrDefault(go => go.transform.parent == found.transform && go.name == step);
+        return found;
     }
 
     // What a UI button's click or an animation event does.
@@ -97,7 +103,14 @@ public static class Host
             if (info == null)
                 continue;
             Type type = info.FieldType;
-            info.SetValue(script, type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture));
+            try
+            {
+                info.SetValue(script, type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture));
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)
+            {
+                Console.WriteLine("not a " + type.Name + ": " + value);
+            }
             return;
         }
         Console.WriteLine("no field " + field + " on " + target.name);
