@@ -19,6 +19,11 @@ public class FadeOverTime : MonoBehaviour
         SceneManager.sceneLoaded += OnSceneLoaded;
     }
 
+    void OnDisable()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+    }
+
     // Use this for initialization
     void Start()
     {

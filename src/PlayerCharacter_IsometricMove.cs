@@ -251,7 +251,7 @@ public class PlayerCharacter_IsometricMove : MonoBehaviour
                 tile.transform.GetChild(1).gameObject.SetActive(false);
 
                 //If the tile isnt a portal or a tutorial tile
-                if(tile.tag != "Teleporter1" && !tile.tag.Contains("tutorial"))
+                if(tile.tag != "Teleporter1" && !tile.tag.Contains("Tutorial"))
                     tile.layer = LayerMask.NameToLayer("Default");
 
                 //Remove it from the list
@@ -379,10 +379,9 @@ public class PlayerCharacter_IsometricMove : MonoBehaviour
         if(collision.gameObject.tag == "Key")
         {
             //Collect the key
-            float positionDifferenceX = Mathf.Abs(transform.position.x) - Mathf.Abs(collision.transform.position.x);
-            // Compares absolute coordinates, so a point mirrored across an axis also passes the
-            // 0.1 test. The middle of the key is treated as within 0.1 on each axis.
-            float positionDifferenceY = Mathf.Abs(transform.position.y) - Mathf.Abs(collision.transform.position.y);
+            float positionDifferenceX = transform.position.x - collision.transform.position.x;
+            // The middle of the key is treated as within 0.1 on each axis.
+            float positionDifferenceY = transform.position.y - collision.transform.position.y;
             positionDifferenceX = Mathf.Abs(positionDifferenceX);
             positionDifferenceY = Mathf.Abs(positionDifferenceY);
 
@@ -432,10 +431,10 @@ public class PlayerCharacter_IsometricMove : MonoBehaviour
         if(collision.gameObject.tag == "Pickup_Turn")
         {
             //Collect the pickup
-            float positionDifferenceX = Mathf.Abs(transform.position.x) - Mathf.Abs(collision.transform.position.x);
+            float positionDifferenceX = transform.position.x - collision.transform.position.x;
             // Same 0.1 centre check as the key. The tag becomes "Tiles" right away, so the refund
             // happens once.
-            float positionDifferenceY = Mathf.Abs(transform.position.y) - Mathf.Abs(collision.transform.position.y);
+            float positionDifferenceY = transform.position.y - collision.transform.position.y;
             positionDifferenceX = Mathf.Abs(positionDifferenceX);
             positionDifferenceY = Mathf.Abs(positionDifferenceY);
 

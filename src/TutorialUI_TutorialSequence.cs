@@ -92,13 +92,13 @@ public class TutorialUI_TutorialSequence : MonoBehaviour {
         if (tileGenScript.levelName.ToString() != "white_3")
         {
             // Movement is blocked while the panel's first child is visible and the continue button
-            // is up.
+            // is up. In white_2 the sequence above sets the lock otherwise, so it is not cleared here.
             if (transform.GetChild(0).GetComponent<Image>().color.a != 0 && continueButton.activeSelf)
             {
                 player.GetComponent<PlayerCharacter_IsometricMove>().isTutorialTextActive = true;
 
             }
-            else
+            else if (tileGenScript.levelName.ToString() != "white_2")
             {
                 player.GetComponent<PlayerCharacter_IsometricMove>().isTutorialTextActive = false;
             }

@@ -260,6 +260,12 @@ public class Jobs
         Assert.True(Find("TurnArrow").activeSelf);
         Run("press TutorialText DisableAllArrows");
         Assert.False(Find("TurnArrow").activeSelf);
+        // white_2 holds the player while the first two markers stand, then lets go once portal 01 is on.
+        Start("white_2");
+        Run("wait 0.1", "press TutorialText DisableContinueButton", "wait 0.1", "click 02", "wait 1");
+        Assert.Equal("00", Player.currentTile.name);
+        Run("click 01", "wait 0.1", "click 02", "wait 1");
+        Assert.Equal("02", Player.currentTile.name);
         Start("white_3");
         Run("wait 0.1", "click 01", "wait 0.1");
         Assert.Null(Find("Tutorial1"));

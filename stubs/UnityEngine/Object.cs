@@ -134,6 +134,8 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             bool wasActive = activeInHierarchy;
+            if (wasActive && !value)
+                EngineLoop.Disable(this);
             active = value;
             if (!wasActive && activeInHierarchy)
                 EngineLoop.Awaken(this);
