@@ -27,10 +27,10 @@ public class AudioManager_AudioController : MonoSingleton<AudioManager_AudioCont
     public AudioSource sfxAudioSource;
 
     /// <summary>
-    /// One slot per eAudioName value; the twelve LoadAudio calls in Start fill every slot, and an
-    /// enum value past the last slot would throw IndexOutOfRangeException.
+    /// One slot per eAudioName value before Count; the twelve LoadAudio calls in Start fill every
+    /// slot, and an enum value past the last slot would throw IndexOutOfRangeException.
     /// </summary>
-    private ResourceRequest[] audioRequests = new ResourceRequest[12];
+    private ResourceRequest[] audioRequests = new ResourceRequest[(int)eAudioName.Count];
     private bool shouldBlock;
 
     // Use this for initialization
