@@ -30,7 +30,7 @@ public class GameManager_TeleportSelect : MonoBehaviour {
 		
         if(Input.GetMouseButtonDown(0) && Time.timeScale != 0)
         {
-            Vector2 touchPos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // A zero direction and zero distance make the ray test only the point under the
             // cursor, limited to the TeleporterLayer.
             RaycastHit2D hit2d = Physics2D.Raycast(touchPos, Vector2.zero, 0.0f, 1 << LayerMask.NameToLayer("TeleporterLayer"));

@@ -16,7 +16,6 @@ public class LevelSelect_LevelProgression : MonoBehaviour {
     void Start ()
     {
         stars = new List<GameObject>();
-        string tempName = transform.parent.name.ToLower();
 
         Debug.Log(PlayerPrefs.HasKey("Level" + transform.parent.name.ToLower()));
         for (int i = 0; i < transform.childCount; i++)

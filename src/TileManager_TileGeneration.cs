@@ -363,7 +363,7 @@ public class TileManager_TileGeneration : MonoBehaviour {
     {
         GameObject tempTile;
 
-        tempTile = (GameObject)(Instantiate(tileType, (Vector3)isoCoords, Quaternion.Euler(rotation)));
+        tempTile = Instantiate(tileType, isoCoords, Quaternion.Euler(rotation));
 
         // z grows with x+y, so tiles further up the map sit further back.
         tempTile.transform.position = new Vector3(isoCoords.x, isoCoords.y, tileCoords.x + tileCoords.y);
